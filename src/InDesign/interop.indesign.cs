@@ -13,7 +13,6 @@ namespace InDesign
     /// passed across COM as plain ints, so a wrong value is sent without any compile-time or
     /// marshalling error.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idExportFormat")]
     public enum idExportFormat : int
     {
         
@@ -51,7 +50,6 @@ namespace InDesign
     /// Chooses whether an export honours a page-range string or writes every page; the range is
     /// only read when idExportRange is selected.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idExportRangeOrAllPages")]
     public enum idExportRangeOrAllPages : int
     {
         
@@ -64,7 +62,6 @@ namespace InDesign
     /// Values go to the application's fit method; the choice decides whether a placed PDF page is
     /// scaled, cropped by its frame, or the frame is resized around it.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idFitOptions")]
     public enum idFitOptions : int
     {
 
@@ -85,7 +82,6 @@ namespace InDesign
     /// Selects how exported JPEG data is encoded; this is separate from quality, which is set
     /// through idJPEGOptionsQuality.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idJPEGOptionsFormat")]
     public enum idJPEGOptionsFormat : int
     {
         
@@ -94,7 +90,6 @@ namespace InDesign
         idProgressiveEncoding = 1785751408,
     }
     
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idJPEGOptionsQuality")]
     public enum idJPEGOptionsQuality : int
     {
         
@@ -110,7 +105,6 @@ namespace InDesign
     /// <summary>
     /// Colour space for JPEG export.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idJpegColorSpaceEnum")]
     public enum idJpegColorSpaceEnum : int
     {
         
@@ -125,7 +119,6 @@ namespace InDesign
     /// Used where the application inserts an object relative to another, such as adding pages;
     /// idUnknown is returned rather than passed.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idLocationOptions")]
     public enum idLocationOptions : int
     {
         
@@ -144,7 +137,6 @@ namespace InDesign
     /// Applied per axis through ViewPreference, so horizontal and vertical units can differ unless
     /// both are set.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idMeasurementUnits")]
     public enum idMeasurementUnits : int
     {
         
@@ -185,7 +177,6 @@ namespace InDesign
     /// Passed as the third argument of _Application.Open; idDefault leaves the choice between
     /// original and copy to the application.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idOpenOptions")]
     public enum idOpenOptions : int
     {
 
@@ -200,7 +191,6 @@ namespace InDesign
     /// Read by the application's PDF place preferences to decide which box of a placed PDF page
     /// becomes its bounds.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idPDFCrop")]
     public enum idPDFCrop : int
     {
         
@@ -223,7 +213,6 @@ namespace InDesign
     /// Sets where ruler zero lies, which changes the coordinates that later geometry values are
     /// measured from.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idRulerOrigin")]
     public enum idRulerOrigin : int
     {
         
@@ -238,7 +227,6 @@ namespace InDesign
     /// Argument to _Application.Quit; the default idAsk can raise a dialog, which blocks an
     /// unattended run.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idSaveOptions")]
     public enum idSaveOptions : int
     {
         
@@ -252,7 +240,6 @@ namespace InDesign
     /// <summary>
     /// idNeverInteract suppresses dialogs so automation does not stall waiting for a user.
     /// </summary>
-    [TypeIdentifierAttribute("0eae2841-eabd-4550-bc0b-2c5097031493", "InDesign.idUserInteractionLevels")]
     public enum idUserInteractionLevels : int
     {
         
@@ -270,7 +257,6 @@ namespace InDesign
     [ComImport()]
     [Guid("EE96406F-06C6-11D2-AAC9-00C04FA349C7")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifierAttribute()]
     [DefaultMemberAttribute("Name")]
     public interface Section
     {
@@ -308,7 +294,6 @@ namespace InDesign
     [ComImport()]
     [Guid("EE964077-06C6-11D2-AAC9-00C04FA349C7")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifierAttribute()]
     public interface ViewPreference
     {
 
@@ -351,7 +336,6 @@ namespace InDesign
     [Guid("ABD4CBB2-0CFE-11D1-801D-0060B03C02E4")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [DefaultMemberAttribute("Name")]
-    [TypeIdentifierAttribute()]
     public interface _Application
     {
 
@@ -362,7 +346,7 @@ namespace InDesign
         [DispId(1868853091)]
         [MethodImpl(MethodImplOptions.PreserveSig)]
         [return: MarshalAs(UnmanagedType.Struct)]
-        object Open([In()] [MarshalAs(UnmanagedType.Struct)] object From, [In()] bool ShowingWindow = true, [In()] idOpenOptions OpenOption = idOpenOptions.idDefault);
+        dynamic Open([In()] [MarshalAs(UnmanagedType.Struct)] object From, [In()] bool ShowingWindow = true, [In()] idOpenOptions OpenOption = idOpenOptions.idDefault);
 
         /// <summary>
         /// Pass an explicit save option; relying on the idAsk default can leave the process waiting
@@ -414,6 +398,524 @@ namespace InDesign
             [MethodImpl(MethodImplOptions.PreserveSig)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
+        }
+    }
+
+    /// <summary>
+    /// The application's coclass interface; the library holds the application through it.
+    /// </summary>
+    [ComImport()]
+    [Guid("ABD4CBB2-0CFE-11D1-801D-0060B03C02E4")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Application : _Application
+    {
+    }
+
+    [ComImport()]
+    [Guid("3C5D982B-F5F2-40D7-AC27-991D1A532E04")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface ScriptPreference
+    {
+
+        [DispId(1430864227)]
+        idUserInteractionLevels UserInteractionLevel
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+    }
+
+    [ComImport()]
+    [Guid("1A5E8DB5-3443-11D1-803C-0060B03C02E4")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Documents
+    {
+
+        [DispId(1668441452)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Document Add([In()] [Optional] [DefaultParameterValue(true)] bool ShowingWindow, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object DocumentPreset, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object WithProperties);
+    }
+
+    [ComImport()]
+    [Guid("1A5E8DB4-3443-11D1-803C-0060B03C02E4")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Document
+    {
+
+        [DispId(1987539056)]
+        ViewPreference ViewPreferences
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(2053468783)]
+        object ZeroPoint
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1684238448)]
+        DocumentPreference DocumentPreferences
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(1768779888)]
+        MarginPreference MarginPreferences
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(1885431667)]
+        Pages Pages
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(1668050803)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        void Close([In()] [Optional] [DefaultParameterValue(idSaveOptions.idAsk)] idSaveOptions Saving, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object SavingIn, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object VersionComments, [In()] [Optional] [DefaultParameterValue(false)] bool ForceSave);
+
+        [DispId(1769174628)]
+        bool Saved
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+        }
+
+        [DispId(1718509933)]
+        string FullName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+
+        [DispId(1702391924)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        void Export([In()] [MarshalAs(UnmanagedType.Struct)] object Format, [In()] [MarshalAs(UnmanagedType.BStr)] string To, [In()] [Optional] [DefaultParameterValue(false)] bool ShowingOptions, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object Using, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object VersionComments, [In()] [Optional] [DefaultParameterValue(false)] bool ForceSave);
+    }
+
+    /// <summary>
+    /// Units are numbers in the current measurement units, or strings that the application
+    /// reads in those units.
+    /// </summary>
+    [ComImport()]
+    [Guid("EE964063-06C6-11D2-AAC9-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface DocumentPreference
+    {
+
+        [DispId(1886872692)]
+        object PageWidth
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1885890420)]
+        object PageHeight
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1886417764)]
+        bool FacingPages
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        [DispId(1936748143)]
+        int StartPageNumber
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+    }
+
+    [ComImport()]
+    [Guid("EE964073-06C6-11D2-AAC9-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface MarginPreference
+    {
+
+        [DispId(1835102836)]
+        object Top
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1835102828)]
+        object Left
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1835102818)]
+        object Bottom
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1835102834)]
+        object Right
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1668246627)]
+        int ColumnCount
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+    }
+
+    [ComImport()]
+    [Guid("49173ED7-8B86-11D1-8065-0060B03C02E4")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Pages
+    {
+
+        [DispId(1668183141)]
+        int Count
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+        }
+
+        [DispId(1668441452)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Page Add([In()] idLocationOptions At, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object Reference, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object WithProperties);
+
+        /// <summary>
+        /// The index is 1-based, as in the application's scripting collections.
+        /// </summary>
+        [DispId(0)]
+        Page this[[In()] [MarshalAs(UnmanagedType.Struct)] object Index]
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+    }
+
+    [ComImport()]
+    [Guid("49173ED6-8B86-11D1-8065-0060B03C02E4")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Page
+    {
+
+        [DispId(1919247219)]
+        Rectangles Rectangles
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        /// <summary>
+        /// A spread or a master spread, whose own Parent is the document.
+        /// </summary>
+        [DispId(1885434469)]
+        dynamic Parent
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+        }
+
+        [DispId(1399734628)]
+        Section AppliedSection
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(1886282093)]
+        string Name
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+    }
+
+    [ComImport()]
+    [Guid("7761757B-D3DE-11D1-AAA6-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Rectangles
+    {
+
+        [DispId(1668441452)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Rectangle Add([In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object Layer, [In()] [Optional] [DefaultParameterValue(idLocationOptions.idUnknown)] idLocationOptions At, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object Reference, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object WithProperties);
+    }
+
+    /// <summary>
+    /// GeometricBounds is ordered top, left, bottom, right, in the document's current units.
+    /// </summary>
+    [ComImport()]
+    [Guid("7761757A-D3DE-11D1-AAA6-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface Rectangle
+    {
+
+        [DispId(1634689651)]
+        object AppliedObjectStyle
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        /// <summary>
+        /// Returns the placed items as a 1-based array.
+        /// </summary>
+        [DispId(1886151011)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object Place([In()] [MarshalAs(UnmanagedType.Struct)] object FileName, [In()] [Optional] [DefaultParameterValue(false)] bool ShowingOptions, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object WithProperties);
+
+        [DispId(1836021349)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        void Move([In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object To, [In()] [Optional] [MarshalAs(UnmanagedType.Struct)] object By);
+
+        [DispId(1734504036)]
+        dynamic GeometricBounds
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Struct)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.Struct)]
+            set;
+        }
+
+        [DispId(1718187107)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        void Fit([In()] idFitOptions Given);
+    }
+
+    [ComImport()]
+    [Guid("A373654B-4F5C-11D2-AB07-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface PDFPlacePreference
+    {
+
+        [DispId(1348955746)]
+        int PageNumber
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        [DispId(1145463666)]
+        idPDFCrop PDFCrop
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+    }
+
+    [ComImport()]
+    [Guid("A373654A-4F5C-11D2-AB07-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface PDFExportPresets
+    {
+
+        [DispId(1668183141)]
+        int Count
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+        }
+
+        /// <summary>
+        /// A name that the application does not hold throws.
+        /// </summary>
+        [DispId(0)]
+        PDFExportPreset this[[In()] [MarshalAs(UnmanagedType.Struct)] object Index]
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(1718186611)]
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        PDFExportPreset FirstItem();
+    }
+
+    [ComImport()]
+    [Guid("A3736549-4F5C-11D2-AB07-00C04FA349C7")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface PDFExportPreset
+    {
+
+        [DispId(1886282093)]
+        string Name
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+    }
+
+    /// <summary>
+    /// Application-wide JPEG export settings. The GUID and the DispIds are to be read off the
+    /// application's type library.
+    /// </summary>
+    [ComImport()]
+    [Guid("7B580481-0EC5-4D92-8AAD-323977BB0FB5")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface JPEGExportPreference
+    {
+
+        bool ExportingSpread
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        idExportRangeOrAllPages JPEGExportRange
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        double ExportResolution
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        idJPEGOptionsQuality JPEGQuality
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        idJpegColorSpaceEnum JpegColorSpace
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        idJPEGOptionsFormat JPEGRenderingStyle
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            set;
+        }
+
+        /// <summary>
+        /// The page names to export, read only when JPEGExportRange is idExportRange.
+        /// </summary>
+        string PageString
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.BStr)]
+            set;
         }
     }
 }

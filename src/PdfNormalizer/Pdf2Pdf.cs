@@ -63,10 +63,10 @@ namespace PdfNormalizer
         public void Dispose()
         {
             Dispose(true);
-            // A full collection is forced after dispose so that the COM wrappers freed here are
-            // released promptly.
+            // A full collection is forced after dispose, and its finalizers awaited, so that the
+            // COM wrappers freed here are released promptly.
             GC.Collect();
-            GC.WaitForFullGCComplete();
+            GC.WaitForPendingFinalizers();
         }
         protected void Dispose(bool disposing)
         {
@@ -126,19 +126,20 @@ namespace PdfNormalizer
 
             var progID = "InDesign" + ".Application.CS" + appName;
             Log.Trace(string.Format("Loading {0}", progID));
-            Type objInddClientType = Type.GetTypeFromProgID(progID);
+            // An appSettings entry keyed by the ProgID names a .NET class to create in its place.
+            Type objInddClientType = String.IsNullOrEmpty(appSettings[progID]) ? Type.GetTypeFromProgID(progID) : Type.GetType(appSettings[progID], true);
 
-            // If the ProgID is not registered, _application stays null. The CurrentAppInstance
-            // read below then calls LoadApplication again.
+            // If the ProgID is not registered, _application stays null, and the reads below
+            // throw to the caller.
             if (objInddClientType != null)
             {
                 CurrentAppInstance = (Application)Activator.CreateInstance(objInddClientType);
             }
             if (_appUserInteract == idUserInteractionLevels.idNeverInteract)
             {
-                _appUserInteract = CurrentAppInstance.ScriptPreferences.UserInteractionLevel;
+                _appUserInteract = _application.ScriptPreferences.UserInteractionLevel;
             }
-            CurrentAppInstance.ScriptPreferences.UserInteractionLevel = idUserInteractionLevels.idNeverInteract;
+            _application.ScriptPreferences.UserInteractionLevel = idUserInteractionLevels.idNeverInteract;
             objInddClientType = null;
         }
 
@@ -311,13 +312,13 @@ namespace PdfNormalizer
                     pdfPref.PageNumber = i;
                     pdfPref.PDFCrop = (idPDFCrop)ImportParameter.Box;
 
-                    // Even pages are placed at the left edge and odd pages at half the page width
-                    // plus 1. With PageWidth "420" the odd page moves right by 211. PageWidth must
-                    // hold an integer string here, or int.Parse throws and the import is aborted.
+                    // Even pages are placed at the left edge and odd pages at half the page width.
+                    // With PageWidth "420" the odd page moves right by 210. PageWidth must hold an
+                    // integer string here, or int.Parse throws and the import is aborted.
                     if ((i % 2) == 0)
                         ImportParameter.Left = "0";
                     else
-                        ImportParameter.Left = ((int.Parse(ImportParameter.PageWidth) / 2) + 1).ToString();
+                        ImportParameter.Left = (int.Parse(ImportParameter.PageWidth) / 2).ToString();
 
                     // Only the first placement gets the document preferences, so only the first
                     // PDF page can set the page size when PageWidth or PageHeight is empty. Later
