@@ -841,9 +841,9 @@ namespace InDesign
     }
 
     /// <summary>
-    /// Application-wide JPEG export settings. The GUID and the DispIds are to be read off the
-    /// application's type library.
+    /// Application-wide JPEG export settings.
     /// </summary>
+    // The GUID is generated here and the members have no DispIds: both are to be read off the application's type library.
     [ComImport()]
     [Guid("7B580481-0EC5-4D92-8AAD-323977BB0FB5")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
