@@ -127,7 +127,8 @@ namespace PdfNormalizer
             var progID = "InDesign" + ".Application.CS" + appName;
             Log.Trace(string.Format("Loading {0}", progID));
             // An appSettings entry keyed by the ProgID names a .NET class to create in its place.
-            Type objInddClientType = String.IsNullOrEmpty(appSettings[progID]) ? Type.GetTypeFromProgID(progID) : Type.GetType(appSettings[progID], true);
+            var className = appSettings[progID];
+            Type objInddClientType = String.IsNullOrEmpty(className) ? Type.GetTypeFromProgID(progID) : Type.GetType(className, true);
 
             // If the ProgID is not registered, _application stays null, and the reads below
             // throw to the caller.
