@@ -52,8 +52,8 @@ namespace PdfNormalizer
             ImportParameter = new Import();
         }
         /// <summary>
-        /// The finalizer calls Dispose(false), but that path still resets the application's
-        /// interaction level through COM.
+        /// The finalizer calls Dispose(false), which makes no COM call: the application may be
+        /// closed or gone by then. Only Dispose() resets its interaction level.
         /// </summary>
         ~Pdf2Pdf()
         {
@@ -74,7 +74,7 @@ namespace PdfNormalizer
             {
                 ImportParameter = null;
 
-                if (_application != null)
+                if (disposing && _application != null)
                 {
                     UnloadApplication();
                 }
@@ -227,9 +227,12 @@ namespace PdfNormalizer
         }
         public PreferencesDocument SetPreferences(Document document)
         {
-            // The current level is overwritten before it is forced to never-interact, so
-            // RollBackPreferences restores the level from the latest SetPreferences call.
-            _appUserInteract = CurrentAppInstance.ScriptPreferences.UserInteractionLevel;
+            // The current level is kept, as at load, only when none was kept before, so
+            // RollBackPreferences and Dispose restore the user's own level, not never-interact.
+            if (_appUserInteract == idUserInteractionLevels.idNeverInteract)
+            {
+                _appUserInteract = CurrentAppInstance.ScriptPreferences.UserInteractionLevel;
+            }
             PreferencesDocument preferences = new PreferencesDocument();
             if (document != null)
             {
@@ -314,12 +317,12 @@ namespace PdfNormalizer
                     pdfPref.PDFCrop = (idPDFCrop)ImportParameter.Box;
 
                     // Even pages are placed at the left edge and odd pages at half the page width.
-                    // With PageWidth "420" the odd page moves right by 210. PageWidth must hold an
-                    // integer string here, or int.Parse throws and the import is aborted.
-                    if ((i % 2) == 0)
+                    // With PageWidth "420" the odd page moves right by 210. An empty PageWidth,
+                    // not known before the first placement, puts page 1 at the left edge.
+                    if ((i % 2) == 0 || string.IsNullOrEmpty(ImportParameter.PageWidth))
                         ImportParameter.Left = "0";
                     else
-                        ImportParameter.Left = (int.Parse(ImportParameter.PageWidth) / 2).ToString();
+                        ImportParameter.Left = (Convert.ToDouble(ImportParameter.PageWidth) / 2).ToString();
 
                     // Only the first placement gets the document preferences, so only the first
                     // PDF page can set the page size when PageWidth or PageHeight is empty. Later
@@ -607,9 +610,8 @@ namespace PdfNormalizer
                 else
                     width2 = pageWidth;
 
-                // Unlike BlocWidth, an empty BlocHeight string is kept as it is. Only a null value
-                // falls back to the placed height.
-                height2 = importParameter.BlocHeight ?? pageHeigth;
+                // Like BlocWidth, an empty BlocHeight falls back to the placed height.
+                height2 = string.IsNullOrEmpty(importParameter.BlocHeight) ? pageHeigth : importParameter.BlocHeight;
 
                 // FitToPage overrides any bloc size with the page size, doubled in width for a
                 // panoramic page.
@@ -808,8 +810,8 @@ namespace PdfNormalizer
 
                 JPEGExportPreference jpgPreferences = CurrentAppInstance.JPEGExportPreferences;
 
-                // The application-wide JPEG settings are saved here and restored after export. An
-                // exception before the restore leaves the changed settings in place.
+                // The application-wide JPEG settings are saved here and restored after export, even
+                // when the export throws.
                 bool jpgExportingSpread = jpgPreferences.ExportingSpread;
                 idExportRangeOrAllPages jpgExportRange = jpgPreferences.JPEGExportRange;
 
@@ -818,132 +820,138 @@ namespace PdfNormalizer
                 idJpegColorSpaceEnum jpgColorSpace = jpgPreferences.JpegColorSpace;
                 idJPEGOptionsFormat jpgRenderingStyle = jpgPreferences.JPEGRenderingStyle;
 
-                jpgPreferences.ExportingSpread = exportParameter.ExportSpread;
-                jpgPreferences.JPEGExportRange = idExportRangeOrAllPages.idExportRange;
-                jpgPreferences.ExportResolution = exportParameter.ExportResolution;
-                jpgPreferences.JPEGQuality = (idJPEGOptionsQuality)exportParameter.ExportQuality;
-                jpgPreferences.JpegColorSpace = (idJpegColorSpaceEnum)exportParameter.ExportColor;
-                jpgPreferences.JPEGRenderingStyle = (idJPEGOptionsFormat)exportParameter.ExportFormat;
-
-                if (exportParameter.ExportRange == Export.ExportRanges.Range)
+                try
                 {
-                    if (string.IsNullOrEmpty(exportParameter.PageIndexes))
-                    {
-                        exportParameter.PageIndexes = "1";
-                    }
+                    jpgPreferences.ExportingSpread = exportParameter.ExportSpread;
+                    jpgPreferences.JPEGExportRange = idExportRangeOrAllPages.idExportRange;
+                    jpgPreferences.ExportResolution = exportParameter.ExportResolution;
+                    jpgPreferences.JPEGQuality = (idJPEGOptionsQuality)exportParameter.ExportQuality;
+                    jpgPreferences.JpegColorSpace = (idJpegColorSpaceEnum)exportParameter.ExportColor;
+                    jpgPreferences.JPEGRenderingStyle = (idJPEGOptionsFormat)exportParameter.ExportFormat;
 
-                    HashSet<int> pageIndexes = new HashSet<int>();
-                    // PageIndexes is a list separated by ";" where an item is a page or a range
-                    // "a-b". Example: "1;3-5;9-7" gives pages 1, 3, 4, 5, 7, 8, 9. Zero, text that
-                    // does not parse, and duplicates are dropped.
-                    string[] splitPageIndexes = exportParameter.PageIndexes.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string indexPage in splitPageIndexes)
+                    if (exportParameter.ExportRange == Export.ExportRanges.Range)
                     {
-                        if (indexPage.Contains("-"))
+                        if (string.IsNullOrEmpty(exportParameter.PageIndexes))
                         {
-                            string[] splitRangeIndex = indexPage.Split(new[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
+                            exportParameter.PageIndexes = "1";
+                        }
 
-                            // In "a-b-c" only the first and last numbers count. A leading "-", as
-                            // in "-3", leaves one part and is read as page 3.
-                            if (splitRangeIndex.Length > 1)
+                        HashSet<int> pageIndexes = new HashSet<int>();
+                        // PageIndexes is a list separated by ";" where an item is a page or a range
+                        // "a-b". Example: "1;3-5;9-7" gives pages 1, 3, 4, 5, 7, 8, 9. Zero, text that
+                        // does not parse, and duplicates are dropped.
+                        string[] splitPageIndexes = exportParameter.PageIndexes.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string indexPage in splitPageIndexes)
+                        {
+                            if (indexPage.Contains("-"))
                             {
-                                int startIdx = 0;
-                                int.TryParse(splitRangeIndex[0], out startIdx);
-                                int endIdx = 0;
-                                int.TryParse(splitRangeIndex[splitRangeIndex.Length - 1], out endIdx);
+                                string[] splitRangeIndex = indexPage.Split(new[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
 
-                                if (startIdx != 0 && endIdx != 0)
+                                // In "a-b-c" only the first and last numbers count. A leading "-", as
+                                // in "-3", leaves one part and is read as page 3.
+                                if (splitRangeIndex.Length > 1)
                                 {
-                                    if (startIdx < endIdx)
+                                    int startIdx = 0;
+                                    int.TryParse(splitRangeIndex[0], out startIdx);
+                                    int endIdx = 0;
+                                    int.TryParse(splitRangeIndex[splitRangeIndex.Length - 1], out endIdx);
+
+                                    if (startIdx != 0 && endIdx != 0)
                                     {
-                                        do
+                                        if (startIdx < endIdx)
                                         {
-                                            pageIndexes.Add(startIdx);
-                                            startIdx++;
-                                        } while (startIdx <= endIdx);
+                                            do
+                                            {
+                                                pageIndexes.Add(startIdx);
+                                                startIdx++;
+                                            } while (startIdx <= endIdx);
+                                        }
+                                        else
+                                        {
+                                            do
+                                            {
+                                                pageIndexes.Add(startIdx);
+                                                startIdx--;
+                                            } while (startIdx >= endIdx);
+                                        }
                                     }
-                                    else
+
+                                }
+                                else if (splitRangeIndex.Length == 1)
+                                {
+                                    int idx = 0;
+                                    int.TryParse(splitRangeIndex[0], out idx);
+                                    if (idx != 0)
                                     {
-                                        do
-                                        {
-                                            pageIndexes.Add(startIdx);
-                                            startIdx--;
-                                        } while (startIdx >= endIdx);
+                                        pageIndexes.Add(idx);
                                     }
                                 }
-
                             }
-                            else if (splitRangeIndex.Length == 1)
+                            else
                             {
                                 int idx = 0;
-                                int.TryParse(splitRangeIndex[0], out idx);
+                                int.TryParse(indexPage, out idx);
                                 if (idx != 0)
                                 {
                                     pageIndexes.Add(idx);
                                 }
                             }
                         }
-                        else
+
+                        var pages = document.Pages;
+                        int nbPages = pages.Count;
+
+                        // The indexes refer to layout pages in document order, not to page names or
+                        // PDF pages.
+                        for (int page = 1; page <= nbPages; page++)
                         {
-                            int idx = 0;
-                            int.TryParse(indexPage, out idx);
-                            if (idx != 0)
+                            // test with range page in Indd, not PdfPage
+                            if (pageIndexes.Contains(page))
                             {
-                                pageIndexes.Add(idx);
+                                Page docPage = pages[page];
+
+                                //set the name
+                                string nameForOutput = string.Format("{0}{1}", (docPage.AppliedSection.IncludeSectionPrefix != true ? docPage.AppliedSection.SectionPrefix : ""), docPage.Name);
+                                // PageString is given the page name with its section prefix, so each
+                                // Export call writes one page.
+                                jpgPreferences.PageString = nameForOutput;
+
+                                string path3 = Path.Combine(path,
+                                    string.Format("{0}{1}{2}", filename,
+                                        nbPages > 1 ? string.Format("_{0}", page) : string.Empty, extension));
+                                document.Export(idExportFormat.idJPG, path3, false, Missing.Value, Missing.Value, true);
                             }
                         }
                     }
-
-                    var pages = document.Pages;
-                    int nbPages = pages.Count;
-
-                    // The indexes refer to layout pages in document order, not to page names or
-                    // PDF pages.
-                    for (int page = 1; page <= nbPages; page++)
+                    else
                     {
-                        // test with range page in Indd, not PdfPage
-                        if (pageIndexes.Contains(page))
+                        var pages = document.Pages;
+                        int nbPages = pages.Count;
+
+                        for (int page = 1; page <= nbPages; page++)
                         {
                             Page docPage = pages[page];
 
                             //set the name
                             string nameForOutput = string.Format("{0}{1}", (docPage.AppliedSection.IncludeSectionPrefix != true ? docPage.AppliedSection.SectionPrefix : ""), docPage.Name);
-                            // PageString is given the page name with its section prefix, so each
-                            // Export call writes one page.
                             jpgPreferences.PageString = nameForOutput;
 
                             string path3 = Path.Combine(path,
-                                string.Format("{0}{1}{2}", filename,
-                                    nbPages > 1 ? string.Format("_{0}", page) : string.Empty, extension));
+                                string.Format("{0}{1}{2}", filename, nbPages > 1 ? string.Format("_{0}", page) : string.Empty,
+                                    extension));
                             document.Export(idExportFormat.idJPG, path3, false, Missing.Value, Missing.Value, true);
                         }
                     }
                 }
-                else
+                finally
                 {
-                    var pages = document.Pages;
-                    int nbPages = pages.Count;
-
-                    for (int page = 1; page <= nbPages; page++)
-                    {
-                        Page docPage = pages[page];
-
-                        //set the name
-                        string nameForOutput = string.Format("{0}{1}", (docPage.AppliedSection.IncludeSectionPrefix != true ? docPage.AppliedSection.SectionPrefix : ""), docPage.Name);
-                        jpgPreferences.PageString = nameForOutput;
-
-                        string path3 = Path.Combine(path,
-                            string.Format("{0}{1}{2}", filename, nbPages > 1 ? string.Format("_{0}", page) : string.Empty,
-                                extension));
-                        document.Export(idExportFormat.idJPG, path3, false, Missing.Value, Missing.Value, true);
-                    }
+                    jpgPreferences.ExportingSpread = jpgExportingSpread;
+                    jpgPreferences.JPEGExportRange = jpgExportRange;
+                    jpgPreferences.ExportResolution = jpgExportResolution;
+                    jpgPreferences.JPEGQuality = jpgQuality;
+                    jpgPreferences.JpegColorSpace = jpgColorSpace;
+                    jpgPreferences.JPEGRenderingStyle = jpgRenderingStyle;
                 }
-                jpgPreferences.ExportingSpread = jpgExportingSpread;
-                jpgPreferences.JPEGExportRange = jpgExportRange;
-                jpgPreferences.ExportResolution = jpgExportResolution;
-                jpgPreferences.JPEGQuality = jpgQuality;
-                jpgPreferences.JpegColorSpace = jpgColorSpace;
-                jpgPreferences.JPEGRenderingStyle = jpgRenderingStyle;
 
                 Log.Trace("ExportToJpg - Export done");
             }

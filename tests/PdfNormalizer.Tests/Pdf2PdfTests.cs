@@ -56,7 +56,7 @@ namespace PdfNormalizer.Tests
         {
             string file = SavedDocument();
             var pdf2Pdf = new Pdf2Pdf();
-            pdf2Pdf.LoadDocument(file);
+            pdf2Pdf.SetPreferences(pdf2Pdf.LoadDocument(file));
             var application = App(pdf2Pdf);
             Assert.Equal(idUserInteractionLevels.idNeverInteract, application.ScriptPreferences.UserInteractionLevel);
 
@@ -146,6 +146,12 @@ namespace PdfNormalizer.Tests
             string pdf = Pdf(0, 210, 297, 210, 297, 210, 297);
             using (var pdf2Pdf = new Pdf2Pdf { ImportParameter = { PageWidth = "420", PageHeight = "297", NbPage = 3 } })
                 Assert.Equal("page 1 420x297\n" + Frame(1, pdf, "[0, 210, 297, 420]") + "page 2 420x297\n" + Frame(2, pdf, "[0, 0, 297, 210]") + Frame(3, pdf, "[0, 210, 297, 420]"),
+                    pdf2Pdf.CreateDoublePagesPdf(pdf).ToString());
+
+            // An empty width is taken from the first placed page, here a decimal one.
+            pdf = Pdf(0, 100.5, 50, 100.5, 50, 100.5, 50);
+            using (var pdf2Pdf = new Pdf2Pdf { ImportParameter = { PageHeight = "297", NbPage = 3 } })
+                Assert.Equal("page 1 100.5x297\n" + Frame(1, pdf, "[0, 0, 50, 100.5]") + "page 2 100.5x297\n" + Frame(2, pdf, "[0, 0, 50, 100.5]") + Frame(3, pdf, "[0, 50.25, 50, 150.75]"),
                     pdf2Pdf.CreateDoublePagesPdf(pdf).ToString());
         }
 
