@@ -465,8 +465,7 @@ namespace PdfNormalizer
             bool isDoublePages = false;
             try
             {
-                var rect = page.Rectangles.Add();
-                Rectangle placeRectangle = rect;
+                Rectangle placeRectangle = page.Rectangles.Add();
                 placeRectangle.AppliedObjectStyle = page.Parent.Parent.ObjectStyles.FirstItem();
 
                 dynamic imageInformation = null;
@@ -569,8 +568,6 @@ namespace PdfNormalizer
                 if (importParameter.ManagePano)
                     isDoublePages = Convert.ToDouble(pageWidth) > Convert.ToDouble(pageHeigth);
 
-                Rectangle currentRectangle = placeRectangle;
-
                 // An empty PageWidth is filled from the first placed page and kept for all later
                 // pages. A panoramic width is halved, because the spread covers two document
                 // pages. Example: 840 becomes 420.
@@ -594,7 +591,7 @@ namespace PdfNormalizer
 
                 // The frame is moved to the page origin first, so the later Move(By:) calls are
                 // offsets from 0,0.
-                currentRectangle.Move(new double[] { 0, 0 });
+                placeRectangle.Move(new double[] { 0, 0 });
 
                 // take care of blocs
                 string width2, height2;
@@ -628,7 +625,7 @@ namespace PdfNormalizer
 
                 // The frame bounds are strings in millimetres, as SetPreferences sets millimetres
                 // and page origin.
-                currentRectangle.GeometricBounds = new string[4] { "0", "0", height2, width2 };
+                placeRectangle.GeometricBounds = new string[4] { "0", "0", height2, width2 };
 
                 if (importParameter.CenterToBloc)
                     placeRectangle.Fit(idFitOptions.idCenterContent);
