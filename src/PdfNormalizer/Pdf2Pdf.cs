@@ -594,21 +594,21 @@ namespace PdfNormalizer
                 placeRectangle.Move(new double[] { 0, 0 });
 
                 // take care of blocs
-                string width2, height2;
+                string frameWidth, frameHeight;
                 if (!string.IsNullOrEmpty(importParameter.BlocWidth))
                 {
                     // The bloc width is given per page. A panoramic image spans two pages, so the
                     // width is doubled. Example: 210 becomes 420.
                     if (isDoublePages)
-                        width2 = (Convert.ToDouble(importParameter.BlocWidth) * 2).ToString();
+                        frameWidth = (Convert.ToDouble(importParameter.BlocWidth) * 2).ToString();
                     else
-                        width2 = importParameter.BlocWidth;
+                        frameWidth = importParameter.BlocWidth;
                 }
                 else
-                    width2 = pageWidth;
+                    frameWidth = pageWidth;
 
                 // Like BlocWidth, an empty BlocHeight falls back to the placed height.
-                height2 = string.IsNullOrEmpty(importParameter.BlocHeight) ? pageHeigth : importParameter.BlocHeight;
+                frameHeight = string.IsNullOrEmpty(importParameter.BlocHeight) ? pageHeigth : importParameter.BlocHeight;
 
                 // FitToPage overrides any bloc size with the page size, doubled in width for a
                 // panoramic page.
@@ -616,16 +616,16 @@ namespace PdfNormalizer
                 {
                     //stop using bloc, fit directly to page so get the value from page
                     if (isDoublePages)
-                        width2 = (Convert.ToDouble(importParameter.PageWidth) * 2).ToString();
+                        frameWidth = (Convert.ToDouble(importParameter.PageWidth) * 2).ToString();
                     else
-                        width2 = importParameter.PageWidth;
+                        frameWidth = importParameter.PageWidth;
 
-                    height2 = importParameter.PageHeight;
+                    frameHeight = importParameter.PageHeight;
                 }
 
                 // The frame bounds are strings in millimetres, as SetPreferences sets millimetres
                 // and page origin.
-                placeRectangle.GeometricBounds = new string[4] { "0", "0", height2, width2 };
+                placeRectangle.GeometricBounds = new string[4] { "0", "0", frameHeight, frameWidth };
 
                 if (importParameter.CenterToBloc)
                     placeRectangle.Fit(idFitOptions.idCenterContent);
@@ -650,7 +650,7 @@ namespace PdfNormalizer
                     // negative value.
                     object[] geoBoundPdf = new string[2] { "0", importParameter.PageHeight };
                     placeRectangle.Move(By: geoBoundPdf);
-                    geoBoundPdf = new string[2] { "0", "-" + height2 };
+                    geoBoundPdf = new string[2] { "0", "-" + frameHeight };
                     placeRectangle.Move(By: geoBoundPdf);
 
                     geoBoundPdf = new string[2] { "0", importParameter.Bottom };
@@ -682,7 +682,7 @@ namespace PdfNormalizer
                     object[] geoBoundPdf = new string[2] { isDoublePages ? (Convert.ToDouble(importParameter.PageWidth) * 2).ToString() : importParameter.PageWidth, "0" };
                     placeRectangle.Move(By: geoBoundPdf);
 
-                    geoBoundPdf = new string[2] { "-" + width2, "0" };
+                    geoBoundPdf = new string[2] { "-" + frameWidth, "0" };
                     placeRectangle.Move(By: geoBoundPdf);
 
                     geoBoundPdf = new string[2] { importParameter.Right, "0" };
@@ -913,10 +913,10 @@ namespace PdfNormalizer
                                 // Export call writes one page.
                                 jpgPreferences.PageString = nameForOutput;
 
-                                string path3 = Path.Combine(path,
+                                string jpgPageFileName = Path.Combine(path,
                                     string.Format("{0}{1}{2}", filename,
                                         nbPages > 1 ? string.Format("_{0}", page) : string.Empty, extension));
-                                document.Export(idExportFormat.idJPG, path3, false, Missing.Value, Missing.Value, true);
+                                document.Export(idExportFormat.idJPG, jpgPageFileName, false, Missing.Value, Missing.Value, true);
                             }
                         }
                     }
@@ -933,10 +933,10 @@ namespace PdfNormalizer
                             string nameForOutput = string.Format("{0}{1}", (docPage.AppliedSection.IncludeSectionPrefix != true ? docPage.AppliedSection.SectionPrefix : ""), docPage.Name);
                             jpgPreferences.PageString = nameForOutput;
 
-                            string path3 = Path.Combine(path,
+                            string jpgPageFileName = Path.Combine(path,
                                 string.Format("{0}{1}{2}", filename, nbPages > 1 ? string.Format("_{0}", page) : string.Empty,
                                     extension));
-                            document.Export(idExportFormat.idJPG, path3, false, Missing.Value, Missing.Value, true);
+                            document.Export(idExportFormat.idJPG, jpgPageFileName, false, Missing.Value, Missing.Value, true);
                         }
                     }
                 }
