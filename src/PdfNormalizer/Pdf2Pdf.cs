@@ -639,8 +639,8 @@ namespace PdfNormalizer
                 {
                     // Move(By:) takes a horizontal then a vertical offset, so Top goes in the
                     // second slot.
-                    object[] geoBoundPdf = new string[2] { "0", importParameter.Top };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    object[] offset = new string[2] { "0", importParameter.Top };
+                    placeRectangle.Move(By: offset);
                 }
                 else if (!string.IsNullOrEmpty(importParameter.Bottom))
                 {
@@ -648,58 +648,58 @@ namespace PdfNormalizer
                     // by the Bottom value. With page 297, frame 100 and Bottom "-10" the top ends
                     // at 187. Bottom is therefore added, so a margin up from the edge needs a
                     // negative value.
-                    object[] geoBoundPdf = new string[2] { "0", importParameter.PageHeight };
-                    placeRectangle.Move(By: geoBoundPdf);
-                    geoBoundPdf = new string[2] { "0", "-" + frameHeight };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    object[] offset = new string[2] { "0", importParameter.PageHeight };
+                    placeRectangle.Move(By: offset);
+                    offset = new string[2] { "0", "-" + frameHeight };
+                    placeRectangle.Move(By: offset);
 
-                    geoBoundPdf = new string[2] { "0", importParameter.Bottom };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    offset = new string[2] { "0", importParameter.Bottom };
+                    placeRectangle.Move(By: offset);
                 }
                 else if (!string.IsNullOrEmpty(importParameter.CenterVertically))
                 {
                     // This moves the frame to mid-page, then up by half the frame height, then by
                     // the CenterVertically value as an extra offset.
-                    object[] geoBoundPdf = new string[2] { "0", (page.Parent.Parent.DocumentPreferences.PageHeight / 2).ToString() };
-                    placeRectangle.Move(By: geoBoundPdf);
-                    geoBoundPdf = new string[2] { "0", (-(placeRectangle.GeometricBounds[2] - placeRectangle.GeometricBounds[0]) / 2).ToString() };
-                    placeRectangle.Move(By: geoBoundPdf);
-                    geoBoundPdf = new string[2] { "0", importParameter.CenterVertically };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    object[] offset = new string[2] { "0", (page.Parent.Parent.DocumentPreferences.PageHeight / 2).ToString() };
+                    placeRectangle.Move(By: offset);
+                    offset = new string[2] { "0", (-(placeRectangle.GeometricBounds[2] - placeRectangle.GeometricBounds[0]) / 2).ToString() };
+                    placeRectangle.Move(By: offset);
+                    offset = new string[2] { "0", importParameter.CenterVertically };
+                    placeRectangle.Move(By: offset);
                 }
                 // Left is checked first. CreateDoublePagesPdf always sets Left, so Right and
                 // CenterHorizontally are never used there.
                 if (!string.IsNullOrEmpty(importParameter.Left))
                 {
-                    object[] geoBoundPdf = new string[2] { importParameter.Left, "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    object[] offset = new string[2] { importParameter.Left, "0" };
+                    placeRectangle.Move(By: offset);
                 }
                 else if (!string.IsNullOrEmpty(importParameter.Right))
                 {
                     // Right measures from the far edge of the spread: twice the page width for a
                     // panoramic page. It then moves back by the frame width and adds Right. Right
                     // is added like Bottom.
-                    object[] geoBoundPdf = new string[2] { isDoublePages ? (Convert.ToDouble(importParameter.PageWidth) * 2).ToString() : importParameter.PageWidth, "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    object[] offset = new string[2] { isDoublePages ? (Convert.ToDouble(importParameter.PageWidth) * 2).ToString() : importParameter.PageWidth, "0" };
+                    placeRectangle.Move(By: offset);
 
-                    geoBoundPdf = new string[2] { "-" + frameWidth, "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    offset = new string[2] { "-" + frameWidth, "0" };
+                    placeRectangle.Move(By: offset);
 
-                    geoBoundPdf = new string[2] { importParameter.Right, "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    offset = new string[2] { importParameter.Right, "0" };
+                    placeRectangle.Move(By: offset);
                 }
                 else if (!string.IsNullOrEmpty(importParameter.CenterHorizontally))
                 {
                     // For a panoramic page the full page width is the middle of the two-page
                     // spread. Otherwise the middle is half the page width.
-                    object[] geoBoundPdf = new string[2] { (isDoublePages ? page.Parent.Parent.DocumentPreferences.PageWidth : page.Parent.Parent.DocumentPreferences.PageWidth / 2).ToString(), "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    object[] offset = new string[2] { (isDoublePages ? page.Parent.Parent.DocumentPreferences.PageWidth : page.Parent.Parent.DocumentPreferences.PageWidth / 2).ToString(), "0" };
+                    placeRectangle.Move(By: offset);
 
-                    geoBoundPdf = new string[2] { (-(placeRectangle.GeometricBounds[3] - placeRectangle.GeometricBounds[1]) / 2).ToString(), "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    offset = new string[2] { (-(placeRectangle.GeometricBounds[3] - placeRectangle.GeometricBounds[1]) / 2).ToString(), "0" };
+                    placeRectangle.Move(By: offset);
 
-                    geoBoundPdf = new string[2] { importParameter.CenterHorizontally, "0" };
-                    placeRectangle.Move(By: geoBoundPdf);
+                    offset = new string[2] { importParameter.CenterHorizontally, "0" };
+                    placeRectangle.Move(By: offset);
                 }
             }
             catch (Exception ex)
