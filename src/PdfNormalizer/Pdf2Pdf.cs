@@ -124,7 +124,7 @@ namespace PdfNormalizer
                 appName = versionInDesign[0];
             }
 
-            var progID = "InDesign" + ".Application.CS" + appName;
+            var progID = "InDesign.Application.CS" + appName;
             Log.Trace(string.Format("Loading {0}", progID));
             // An appSettings entry keyed by the ProgID names a .NET class to create in its place.
             var className = appSettings[progID];
