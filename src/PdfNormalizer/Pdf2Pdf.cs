@@ -966,13 +966,13 @@ namespace PdfNormalizer
         /// </summary>
         public enum Boxes
         {
-            CropPdf = 1131573328,
-            CropTrim = 1131573332,
-            CropBleed = 1131573314,
-            CropMedia = 1131573325,
-            CropArt = 1131573313,
-            CropContentAllLayers = 1131561324,
-            CropContentVisibleLayers = 1131566703,
+            CropPdf = (int)idPDFCrop.idCropPDF,
+            CropTrim = (int)idPDFCrop.idCropTrim,
+            CropBleed = (int)idPDFCrop.idCropBleed,
+            CropMedia = (int)idPDFCrop.idCropMedia,
+            CropArt = (int)idPDFCrop.idCropArt,
+            CropContentAllLayers = (int)idPDFCrop.idCropContentAllLayers,
+            CropContentVisibleLayers = (int)idPDFCrop.idCropContentVisibleLayers,
         }
         public struct PreferencesDocument
         {
@@ -1033,27 +1033,27 @@ namespace PdfNormalizer
             /// </summary>
             public enum ExportRanges
             {
-                All = 1785742657,
-                Range = 1785742674
+                All = (int)idExportRangeOrAllPages.idExportAll,
+                Range = (int)idExportRangeOrAllPages.idExportRange
             }
             public enum ExportQualities
             {
-                Low = 1701727351,
-                Medium = 1701727588,
-                High = 1701726313,
-                Maximum = 1701727608
+                Low = (int)idJPEGOptionsQuality.idLow,
+                Medium = (int)idJPEGOptionsQuality.idMedium,
+                High = (int)idJPEGOptionsQuality.idHigh,
+                Maximum = (int)idJPEGOptionsQuality.idMaximum
             }
             public enum ExportColors
             {
-                RGB = 1666336578,
-                Gray = 1766290041,
-                CMYK = 1129142603
+                RGB = (int)idJpegColorSpaceEnum.idRGB,
+                Gray = (int)idJpegColorSpaceEnum.idGray,
+                CMYK = (int)idJpegColorSpaceEnum.idCMYK
             }
             public enum ExportFormats
             {
 
-                Baseline = 1785751394,
-                Progressive = 1785751408
+                Baseline = (int)idJPEGOptionsFormat.idBaselineEncoding,
+                Progressive = (int)idJPEGOptionsFormat.idProgressiveEncoding
             }
             /// <summary>
             /// This hides object.ToString rather than overriding it. The format calls here use it
