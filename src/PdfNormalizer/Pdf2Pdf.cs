@@ -229,9 +229,12 @@ namespace PdfNormalizer
         {
             // The current level is kept, as at load, only when none was kept before, so
             // RollBackPreferences and Dispose restore the user's own level, not never-interact.
+            // It is read before the check, so that a first call loads the application, and keeps
+            // its level there, before the check is made.
+            idUserInteractionLevels currentLevel = CurrentAppInstance.ScriptPreferences.UserInteractionLevel;
             if (_appUserInteract == idUserInteractionLevels.idNeverInteract)
             {
-                _appUserInteract = CurrentAppInstance.ScriptPreferences.UserInteractionLevel;
+                _appUserInteract = currentLevel;
             }
             PreferencesDocument preferences = new PreferencesDocument();
             if (document != null)

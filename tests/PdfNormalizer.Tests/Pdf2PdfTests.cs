@@ -56,6 +56,7 @@ namespace PdfNormalizer.Tests
         {
             string file = SavedDocument();
             var pdf2Pdf = new Pdf2Pdf();
+            pdf2Pdf.SetPreferences(null);
             pdf2Pdf.SetPreferences(pdf2Pdf.LoadDocument(file));
             var application = App(pdf2Pdf);
             Assert.Equal(idUserInteractionLevels.idNeverInteract, application.ScriptPreferences.UserInteractionLevel);
